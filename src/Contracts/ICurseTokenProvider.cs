@@ -1,0 +1,7 @@
+namespace Amazon.Fuel.Common.Contracts
+{
+    public interface ICurseTokenProvider
+    {
+        string Token { get; }
+    }
+}

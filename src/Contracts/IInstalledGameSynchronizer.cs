@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Amazon.Fuel.Common.Contracts
+{
+    public interface IInstalledGameSynchronizer
+    {
+        List<string> RemoveInvalidGames();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Amazon.Fuel.Common.Contracts
+{
+    public interface ILuceneDbMigrator
+    {
+        bool TryEnsureDbsMigrated(bool checkMigrationState = true);
+    }
+}

@@ -1,0 +1,10 @@
+/*
+ * Reports the number of bytes received so far as a long.
+ */
+namespace Amazon.Fuel.Common.Contracts
+{
+    public interface ITransferedBytes
+    {
+        long ReceivedBytes { get; }
+    }
+}
