@@ -82,8 +82,6 @@ namespace Amazon.Fuel.Common.Contracts
             var ginfo = new GameInstallInfo()
             {
                 Id = Id,
-                LastKnownLatestVersionTimestampAsDateTime = LastKnownLatestVersionTimestamp,
-                LastKnownLatestVersion = LastKnownLatestVersion,
                 LastUpdatedAsDateTime = LastUpdated,
 
                 Installed = Installed,

@@ -3,7 +3,7 @@ using System.Text;
 using Curse.Logging;
 using Serilog;
 
-namespace Amazon.Fuel.Common.Utilities
+namespace Amazon.Fuel.Logging
 {
     /// <summary>
     /// Wrappers for enabling smooth transition-by-replacement away from using Curse.Logging.Logger/Curse/Logger.Instance

@@ -6,7 +6,7 @@ using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading.Tasks;
-using Amazon.Auth.Map;
+using Ext.Auth.Map;
 using Amazon.Fuel.Common.Contracts;
 using Amazon.Fuel.Common.Resources;
 using Curse.Logging;

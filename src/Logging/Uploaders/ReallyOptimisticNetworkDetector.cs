@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using Amazon.Auth.Map;
+using Ext.Auth.Map;
 
 namespace Amazon.Fuel.Common.Logging.Uploaders
 {

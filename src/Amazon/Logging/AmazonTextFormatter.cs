@@ -1,0 +1,27 @@
+/*
+ * Renders log events as text through an output template, handing the work to Serilog's own
+ * template formatter.
+ */
+using System;
+using System.IO;
+using Serilog.Events;
+using Serilog.Formatting;
+using Serilog.Formatting.Display;
+
+namespace Amazon.Logging
+{
+    public class AmazonTextFormatter : ITextFormatter
+    {
+        private readonly MessageTemplateTextFormatter _formatter;
+
+        public AmazonTextFormatter(string outputTemplate, IFormatProvider formatProvider)
+        {
+            _formatter = new MessageTemplateTextFormatter(outputTemplate, formatProvider);
+        }
+
+        public void Format(LogEvent logEvent, TextWriter output)
+        {
+            _formatter.Format(logEvent, output);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * The outcome of fetching a token.
+ */
+namespace Amazon.Fuel.Common.Contracts
+{
+    public class GetFuelTokenResult
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * A scope of metrics under one source.
+ */
+namespace Amazon.Fuel.Common.Contracts
+{
+    public interface IMetricScope
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Amazon.Fuel.Common.Contracts
+{
+    public class PrereqExecutableWithMetadata : PrereqExecutableWithSha
+    {
+        public long ExpectedSize;
+    }
+}
