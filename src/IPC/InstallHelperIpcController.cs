@@ -47,21 +47,32 @@ namespace Amazon.Fuel.Common.IPC
 				return session;
 			}
 
-			// Start the listen and publish threads
-			session.ListenLoopThread = new Thread(() => ReceiveThreadLoop(session))
-			{
-				IsBackground = true,
-				Name = $"InstallHelperIpc_{session.SessionId}",
-			};
-			session.ListenLoopThread.Start();
-			session.MessagePublishThread = new Thread(() => PublishIncomingMessagesThreadLoop(session))
-			{
-				IsBackground = true,
-				Name = $"InstallHelperIpcPublish_{session.SessionId}",
-			};
-			session.MessagePublishThread.Start();
-
+			StartThreads(session);
 			return session;
+		}
+
+		private void StartThreads(InstallHelperSession session)
+		{
+			// Start the listen and publish threads, but for one that is calling this (a restart
+			// from inside it), which goes on by itself
+			if (session.ListenLoopThread != Thread.CurrentThread)
+			{
+				session.ListenLoopThread = new Thread(() => ReceiveThreadLoop(session))
+				{
+					IsBackground = true,
+					Name = $"InstallHelperIpc_{session.SessionId}",
+				};
+				session.ListenLoopThread.Start();
+			}
+			if (session.MessagePublishThread != Thread.CurrentThread)
+			{
+				session.MessagePublishThread = new Thread(() => PublishIncomingMessagesThreadLoop(session))
+				{
+					IsBackground = true,
+					Name = $"InstallHelperIpcPublish_{session.SessionId}",
+				};
+				session.MessagePublishThread.Start();
+			}
 		}
 
 		public void Stop(InstallHelperSession session, bool sendTerminationMessage)
@@ -87,7 +98,20 @@ namespace Amazon.Fuel.Common.IPC
 		{
 			FuelLog.Info("Restarting session", new {session?.PipeId, session?.ProcessId, session?.SessionId});
 			StopConnection(session);
+			// The old threads end once they see the shutdown; the new connection gets its own
+			foreach (var thread in new[] {session.ListenLoopThread, session.MessagePublishThread})
+			{
+				if (thread != null && thread != Thread.CurrentThread)
+				{
+					thread.Join();
+				}
+			}
+			session.IsShuttingDown = false;
 			StartConnection(session);
+			if (session.StatusAfterLaunch == LaunchResult.EStatus.SUCCESS)
+			{
+				StartThreads(session);
+			}
 		}
 
 		private void StopConnection(InstallHelperSession session)
@@ -207,15 +231,17 @@ namespace Amazon.Fuel.Common.IPC
 
 			var filterFunc = messageFilterFunc ?? (m => true);
 
-			return Observable.Create<THelperMessage>(o =>
+			var reply = Observable.Create<THelperMessage>(o =>
 				{
 					return new ScopedTinyMsgListener<THelperMessage>(session.Hub, r =>
 					{
 						o.OnNext(r);
 						o.OnCompleted();
 					}, filterFunc);
-				})
-				.Timeout(timeout)
+				});
+
+			// TimeSpan.Zero waits for the reply however long it takes
+			return (timeout == TimeSpan.Zero ? reply : reply.Timeout(timeout))
 				.Catch<THelperMessage, TimeoutException>(ex =>
 				{
 					FuelLog.Warn(ex, "Encountered Timeout during ipc request.");
@@ -251,7 +277,9 @@ namespace Amazon.Fuel.Common.IPC
 
 		public async Task WatchForTerminationAsync(InstallHelperSession session)
 		{
-			if (session.ProcessId > 0)
+			// A restart gives the session a new process while this one is still being watched
+			var processId = session.ProcessId;
+			if (processId > 0)
 			{
 				var sw = new Stopwatch();
 				sw.Start();
@@ -260,7 +288,7 @@ namespace Amazon.Fuel.Common.IPC
 				{
 					try
 					{
-						if (Process.GetProcessById(session.ProcessId).HasExited)
+						if (Process.GetProcessById(processId).HasExited)
 						{
 							exited = true;
 							break;
@@ -279,7 +307,7 @@ namespace Amazon.Fuel.Common.IPC
 					FuelLog.Error("Helper process still running after attempted termination");
 					_metrics.AddCounter(nameof(InstallHelperIpcController), "ProcessTerminateFailed");
 				}
-				else
+				else if (session.ProcessId == processId)
 				{
 					session.ProcessId = -1;
 				}
