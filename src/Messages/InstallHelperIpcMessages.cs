@@ -19,7 +19,9 @@ namespace Amazon.Fuel.Common.Messages
 
 	public class IpcCancelGameInstallUpdateEvent : InstallHelperIpcMessage
 	{
-		public ProductId ProductId { get; }
+		// Set by the decoder too: no constructor parameter carries its name
+		[JsonProperty]
+		public ProductId ProductId { get; private set; }
 
 		public IpcCancelGameInstallUpdateEvent(object sender, ProductId adgProductId) : base(sender)
 		{
