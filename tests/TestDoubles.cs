@@ -97,8 +97,12 @@ namespace Amazon.Fuel.Common.Tests
 
         protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
-            Requests.Add(request);
-            Bodies.Add(request.Content == null ? null : await request.Content.ReadAsStringAsync());
+            var body = request.Content == null ? null : await request.Content.ReadAsStringAsync();
+            lock (Requests)
+            {
+                Bodies.Add(body);
+                Requests.Add(request);
+            }
             if (Throw)
             {
                 throw new HttpRequestException("no route");
@@ -178,5 +182,23 @@ namespace Amazon.Fuel.Common.Tests
         public string GameInstallHelperPath => Path.Combine(RunningProcessBasePath, "Amazon Game Install Helper.exe");
         public string GameRemoverSourcePath => throw new NotSupportedException();
         public string SdkLocation => throw new NotSupportedException();
+    }
+}
+
+namespace Amazon.Fuel.Common.Tests
+{
+    using System.ComponentModel;
+    using Ext.Auth.Map;
+
+    public class OfflineDetector : INetworkDetector
+    {
+        public bool IsAvailable => false;
+        public event PropertyChangedEventHandler PropertyChanged;
+        public Task<bool> CheckAvailabilityAsync(bool force = false) => Task.FromResult(false);
+        public IDisposable Subscribe(IObserver<NetworkAvailabilityEventArgs> observer) => throw new NotSupportedException();
+        public IObservable<NetworkAvailabilityEventArgs> WaitUntilNetworkIsAvailable() => throw new NotSupportedException();
+        public IObservable<NetworkAvailabilityEventArgs> WaitUntilNetworkIsAvailable(int timeoutMilliseconds) => throw new NotSupportedException();
+        public IObservable<NetworkAvailabilityEventArgs> WaitUntilNetworkIsAvailable(TimeSpan timeout) => throw new NotSupportedException();
+        public void Dispose() { }
     }
 }
