@@ -33,7 +33,7 @@ namespace Amazon.Fuel.Common.Logging.Sinks
 		private readonly Encoding _encoding;
 		private readonly TimeSpan? _rollSpan;
 		private FileStream _file;
-		private DateTime _fileStartedUtc;
+		private DateTime _fileStarted;
 
 		public AmazonLogSink(string pathFormat, LogUploader logUploader, ITextFormatter formatter, long fileSizeLimitBytes,
 			int retainedFileCountLimit, Encoding encoding = null, TimeSpan? rollSpan = null)
@@ -60,7 +60,7 @@ namespace Amazon.Fuel.Common.Logging.Sinks
 
 			lock (_syncRoot)
 			{
-				if (_file != null && (DateTime.UtcNow - _fileStartedUtc >= _rollSpan
+				if (_file != null && (DateTime.Now - _fileStarted >= _rollSpan
 					|| _file.Length > 0 && _file.Length + bytes.Length > _fileSizeLimitBytes))
 				{
 					var finishedFile = _file.Name;
@@ -80,19 +80,24 @@ namespace Amazon.Fuel.Common.Logging.Sinks
 		private void StartFile()
 		{
 			Directory.CreateDirectory(_folder);
-			var stamp = DateTime.Now.ToString(TimeStampFormat, CultureInfo.InvariantCulture);
-			for (var attempt = 0; _file == null; attempt++)
+			// Each file's time is later than the last one's, so a name is never used twice, even
+			// while an earlier file of the same millisecond is being uploaded
+			var now = DateTime.Now;
+			var started = now > _fileStarted ? now : _fileStarted.AddMilliseconds(1);
+			while (_file == null)
 			{
-				var path = Path.Combine(_folder, _baseName + "-" + stamp + (attempt == 0 ? "" : "_" + attempt) + _extension);
+				var path = Path.Combine(_folder, _baseName + "-" + started.ToString(TimeStampFormat, CultureInfo.InvariantCulture) + _extension);
 				try
 				{
-					_file = new FileStream(path, FileMode.CreateNew, FileAccess.Write, FileShare.Read | FileShare.Delete);
+					_file = new FileStream(path, FileMode.CreateNew, FileAccess.Write, FileShare.Read);
 				}
 				catch (IOException) when (File.Exists(path))
 				{
+					// Another process started a file in the same millisecond
+					started = started.AddMilliseconds(1);
 				}
 			}
-			_fileStartedUtc = DateTime.UtcNow;
+			_fileStarted = started;
 
 			var oldFiles = Directory.GetFiles(_folder, FilePattern).OrderByDescending(f => f, StringComparer.Ordinal).Skip(_retainedFileCountLimit);
 			foreach (var oldFile in oldFiles)

@@ -118,7 +118,8 @@ namespace Amazon.Fuel.Plugin.Logger
             if (!_devMode)
             {
                 // Gets the same dumps folder the crash report sink writes to and the logger just
-                // created; it is made only outside dev mode.
+                // created; it is made only outside dev mode, and replaces the previous one.
+                _crashReporterWorker?.Dispose();
                 _crashReporterWorker = new CrashReporterWorker(new CrashReportUploader(new HttpClient(), new AppInfo(), new ReallyOptimisticNetworkDetector(), _metrics), dumpsDir, Log.Logger);
             }
         }
