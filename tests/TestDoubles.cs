@@ -178,7 +178,7 @@ namespace Amazon.Fuel.Common.Tests
     /// <summary>Points at the helper stand-in the build places beside the tests.</summary>
     public class TestPathResolver : IAppPathResolver
     {
-        public string RunningProcessBasePath => AppDomain.CurrentDomain.BaseDirectory;
+        public string RunningProcessBasePath => Path.GetDirectoryName(typeof(TestPathResolver).Assembly.Location);
         public string GameInstallHelperPath => Path.Combine(RunningProcessBasePath, "Amazon Game Install Helper.exe");
         public string GameRemoverSourcePath => throw new NotSupportedException();
         public string SdkLocation => throw new NotSupportedException();

@@ -24,9 +24,19 @@ namespace Amazon.Fuel.Plugin.Launcher.Models
         public Executable Main { get; set; }
         public List<Executable> PostInstall { get; set; }
 
+        /// <summary>
+        /// Null when the JSON does not have version 2's shape.
+        /// </summary>
         public new static LaunchConfigV2 FromJson(string json)
         {
-            return JsonConvert.DeserializeObject<LaunchConfigV2>(json);
+            try
+            {
+                return JsonConvert.DeserializeObject<LaunchConfigV2>(json);
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
         }
 
         public LaunchConfig Next()
