@@ -34,6 +34,7 @@ namespace Amazon.Fuel.Common.Logging.Sinks
 		private readonly TimeSpan? _rollSpan;
 		private FileStream _file;
 		private DateTime _fileStarted;
+		private bool _disposed;
 
 		public AmazonLogSink(string pathFormat, LogUploader logUploader, ITextFormatter formatter, long fileSizeLimitBytes,
 			int retainedFileCountLimit, Encoding encoding = null, TimeSpan? rollSpan = null)
@@ -60,6 +61,11 @@ namespace Amazon.Fuel.Common.Logging.Sinks
 
 			lock (_syncRoot)
 			{
+				if (_disposed)
+				{
+					// A logger that was closed and flushed may still be held and written to
+					return;
+				}
 				if (_file != null && (DateTime.Now - _fileStarted >= _rollSpan
 					|| _file.Length > 0 && _file.Length + bytes.Length > _fileSizeLimitBytes))
 				{
@@ -142,6 +148,7 @@ namespace Amazon.Fuel.Common.Logging.Sinks
 		{
 			lock (_syncRoot)
 			{
+				_disposed = true;
 				_file?.Dispose();
 				_file = null;
 			}
