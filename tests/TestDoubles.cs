@@ -169,9 +169,10 @@ namespace Amazon.Fuel.Common.Tests
             {
                 return new LaunchResult { Status = LaunchResult.EStatus.FAILURE };
             }
+            // The test keeps the started process to wait on; the controller gets (and disposes) its own handle
             var process = Process.Start(new ProcessStartInfo(filePath, CLIUtilities.ArgsToCmdline(args)) { UseShellExecute = false });
-            Started.Enqueue(Process.GetProcessById(process.Id));
-            return new LaunchResult { Process = process, Status = LaunchResult.EStatus.SUCCESS };
+            Started.Enqueue(process);
+            return new LaunchResult { Process = Process.GetProcessById(process.Id), Status = LaunchResult.EStatus.SUCCESS };
         }
     }
 

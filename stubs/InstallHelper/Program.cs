@@ -3,8 +3,9 @@
  * InstallHelperIpcController with the arguments TwitchInstallHelperArg builds, it connects to the
  * named pipe as the client end and answers the controller's messages. An install or update request
  * gets IpcGameInstallUpdateStarted, then IpcGameInstallUpdateComplete(Succeeded), both for the
- * request's product; IpcTerminate gets IpcTerminateAck, and then the program exits. It installs
- * nothing. It also exits when the controller closes the pipe.
+ * request's product; IpcTerminate gets IpcTerminateAck. It installs nothing. It exits when the
+ * controller closes the pipe, which Stop does once it has the answer, so it never ends while its
+ * reader is still waiting on the pipe.
  */
 using System;
 using System.IO;
@@ -49,8 +50,8 @@ namespace InstallHelper
                     var message = IpcMessage.Decode(pipeName, bytes);
                     if (message is IpcTerminate)
                     {
+                        // The program ends when the controller, having its answer, closes the pipe
                         ipc.Write(new IpcTerminateAck(pipeName).GetBytes());
-                        return 0;
                     }
                     if (message is IpcGameInstallUpdateRequest request)
                     {
