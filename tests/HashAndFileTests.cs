@@ -68,7 +68,7 @@ namespace Amazon.Fuel.Common.Tests
             var limit = new LimitedConcurrentExecution(2);
             var running = 0;
             var most = 0;
-            Task.WaitAll(Enumerable.Range(0, 6).Select(i => Task.Run(() =>
+            var threads = Enumerable.Range(0, 6).Select(i => new Thread(() =>
             {
                 using (limit.AquireLock())
                 {
@@ -77,7 +77,9 @@ namespace Amazon.Fuel.Common.Tests
                     Thread.Sleep(50);
                     Interlocked.Decrement(ref running);
                 }
-            })).ToArray());
+            })).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
             Assert.Equal(2, most);
             Assert.Equal(0, limit.Concurrent);
         }

@@ -96,7 +96,11 @@ namespace Amazon.Fuel.Common.Tests
         {
             var hub = new TinyMessengerHub();
             var received = new List<string>();
-            var action = SubscribeWeakly(hub, received);
+            WeakReference action = null;
+            // Made on a thread of its own, whose stack is gone before the collection
+            var subscriber = new Thread(() => action = SubscribeWeakly(hub, received));
+            subscriber.Start();
+            subscriber.Join();
             hub.Publish(new GameDeletedMessage());
             GC.Collect();
             GC.WaitForPendingFinalizers();
