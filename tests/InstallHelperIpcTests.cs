@@ -111,7 +111,6 @@ namespace Amazon.Fuel.Common.Tests
             Assert.Null(session.ListenLoopThread);
             Assert.Null(session.MessagePublishThread);
             Assert.False(session.IsConnected);
-            session.IpcServer.Dispose();
         }
     }
 }

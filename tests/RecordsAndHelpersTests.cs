@@ -134,13 +134,15 @@ namespace Amazon.Fuel.Common.Tests
             var lucene = new GameInstallInfoLuceneDeprecated
             {
                 Id = "amzn1.adg.product.game", Installed = true, InstallVersion = "v7", InstallVersionName = "1.7",
-                InstallDirectory = "/games/Game", ProductTitle = "Game", LastUpdated = new DateTime(2020, 1, 2, 3, 4, 5)
+                InstallDirectory = "/games/Game/", ProductTitle = "Game", LastUpdated = new DateTime(2020, 1, 2, 3, 4, 5),
+                InstallDate = new DateTime(2019, 6, 7, 8, 9, 10)
             };
 
             var info = lucene.ToGameInstallInfo();
 
-            Assert.Equal(new object[] { "amzn1.adg.product.game", true, "v7", "1.7", "/games/Game", "Game", null, "2020-01-02 03:04:05" },
-                new object[] { info.Id, info.Installed, info.InstallVersion, info.InstallVersionName, info.InstallDirectory, info.ProductTitle, info.ProductAsin, info.LastUpdated });
+            Assert.Equal(new object[] { "amzn1.adg.product.game", true, "v7", "1.7", "/games/Game/", "Game", null, "2020-01-02 03:04:05", "2019-06-07 08:09:10" },
+                new object[] { info.Id, info.Installed, info.InstallVersion, info.InstallVersionName, info.InstallDirectory, info.ProductTitle, info.ProductAsin, info.LastUpdated, info.InstallDate });
+            Assert.Equal("/games", lucene.LibraryDirectory);
             Assert.Equal(lucene.ProductId, info.ProductId);
         }
 

@@ -36,7 +36,7 @@ namespace Amazon.Fuel.Common.Contracts
         {
             get
             {
-                return Directory.GetParent(InstallDirectory).FullName;
+                return Directory.GetParent(InstallDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)).FullName;
             }
         }
 
@@ -83,6 +83,7 @@ namespace Amazon.Fuel.Common.Contracts
             {
                 Id = Id,
                 LastUpdatedAsDateTime = LastUpdated,
+                InstallDateAsDateTime = InstallDate,
 
                 Installed = Installed,
                 InstallVersion = InstallVersion,

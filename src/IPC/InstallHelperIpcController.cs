@@ -163,6 +163,8 @@ namespace Amazon.Fuel.Common.IPC
 					{
 						FuelLog.Error("Failed to launch helper app",
 							new {launchStatus = result.Status});
+						session.IpcServer.Dispose();
+						session.IpcServer = null;
 						return session;
 					}
 
@@ -173,6 +175,12 @@ namespace Amazon.Fuel.Common.IPC
 					if (!session.IpcServer.Wait(timeoutMs))
 					{
 						_metrics.AddCounter(nameof(InstallHelperIpcController), "IpcInitTimeout");
+						session.IpcServer.Dispose();
+						session.IpcServer = null;
+						if (result.Process?.HasExited == false)
+						{
+							result.Process.Kill();
+						}
 						throw new Exception("Couldn't connect IPC (timeout)");
 					}
 
@@ -226,9 +234,6 @@ namespace Amazon.Fuel.Common.IPC
 			sw.Start();
 			FuelLog.Info($"Sending IPC message", new {msgType = sendMessage.GetType()});
 
-			Send(session, sendMessage);
-			FuelLog.Info($"Waiting to receive IPC message", new {msgType = typeof(THelperMessage)});
-
 			var filterFunc = messageFilterFunc ?? (m => true);
 
 			var reply = Observable.Create<THelperMessage>(o =>
@@ -238,7 +243,12 @@ namespace Amazon.Fuel.Common.IPC
 						o.OnNext(r);
 						o.OnCompleted();
 					}, filterFunc);
-				});
+				}).Replay();
+			// Listen before sending, so that a reply that comes at once is not missed
+			var listening = reply.Connect();
+
+			Send(session, sendMessage);
+			FuelLog.Info($"Waiting to receive IPC message", new {msgType = typeof(THelperMessage)});
 
 			// TimeSpan.Zero waits for the reply however long it takes
 			return (timeout == TimeSpan.Zero ? reply : reply.Timeout(timeout))
@@ -272,6 +282,7 @@ namespace Amazon.Fuel.Common.IPC
 
 					return ret;
 				})
+				.Finally(listening.Dispose)
 				.ToTask();
 		}
 
@@ -288,10 +299,13 @@ namespace Amazon.Fuel.Common.IPC
 				{
 					try
 					{
-						if (Process.GetProcessById(processId).HasExited)
+						using (var process = Process.GetProcessById(processId))
 						{
-							exited = true;
-							break;
+							if (process.HasExited)
+							{
+								exited = true;
+								break;
+							}
 						}
 					}
 					catch

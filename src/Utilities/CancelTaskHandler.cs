@@ -57,7 +57,7 @@ namespace Amazon.Fuel.Common.Utilities
             {
                 FuelLog.Info("Cancellation detected", new { _adgProductId });
                 IsCanceled = true;
-                _cancelTokenSource?.Cancel();
+                TokenSource.Cancel();
             }
         }
     }

@@ -33,24 +33,33 @@ namespace Amazon.Fuel.Common.Utilities
                 linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(abortToken.Token, cancellationToken.Value);
             }
 
-            Task<TResponse> cmdTask = Task.Run(task, linkedTokenSource.Token);
-
-            if (cmd.TimeoutMS <= 0 || cmdTask == await Task.WhenAny(cmdTask, Task.Delay(cmd.TimeoutMS, linkedTokenSource.Token)))
+            try
             {
-                //The command finished, or at least came back to us saying it did
-                await cmdTask;
-            }
-            else
-            {
-                cmd.Abort();
-                abortToken?.Cancel();
-                Serilog.Log.Error($"Command timeout! Command: '{cmd.GetType()}'");
-                throw new TimeoutException();
-            }
+                Task<TResponse> cmdTask = Task.Run(task, linkedTokenSource.Token);
 
-            sw.Stop();
-            FuelLog.Info("Command completed", new { Command = cmd.GetType(), duration = sw.Elapsed.TotalSeconds });
-            return await cmdTask;
+                if (cmd.TimeoutMS <= 0 || cmdTask == await Task.WhenAny(cmdTask, Task.Delay(cmd.TimeoutMS, linkedTokenSource.Token)))
+                {
+                    //The command finished, or at least came back to us saying it did
+                    await cmdTask;
+                }
+                else
+                {
+                    cmd.Abort();
+                    abortToken?.Cancel();
+                    // The caller's cancellation ends the wait too: it is no timeout
+                    cancellationToken?.ThrowIfCancellationRequested();
+                    Serilog.Log.Error($"Command timeout! Command: '{cmd.GetType()}'");
+                    throw new TimeoutException();
+                }
+
+                sw.Stop();
+                FuelLog.Info("Command completed", new { Command = cmd.GetType(), duration = sw.Elapsed.TotalSeconds });
+                return await cmdTask;
+            }
+            finally
+            {
+                linkedTokenSource.Dispose();
+            }
         }
 
         /// <summary>

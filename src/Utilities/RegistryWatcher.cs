@@ -39,9 +39,10 @@ namespace Amazon.Fuel.Common.Utilities
 			NotifyFilter notifyFilter = NotifyFilter.Name | NotifyFilter.Attributes | NotifyFilter.LastSet | NotifyFilter.Security)
 		{
 			Filter = notifyFilter;
-			_registryKey = Microsoft.Win32.RegistryKey
-				.OpenBaseKey(registryHive, Microsoft.Win32.RegistryView.Default)
-				.OpenSubKey(keySubname, writable: false);
+			using ( var baseKey = Microsoft.Win32.RegistryKey.OpenBaseKey(registryHive, Microsoft.Win32.RegistryView.Default) )
+			{
+				_registryKey = baseKey.OpenSubKey(keySubname, writable: false);
+			}
 		}
 
 		protected override void Dispose(bool disposing)
@@ -49,6 +50,9 @@ namespace Amazon.Fuel.Common.Utilities
 			if ( disposing )
 			{
 				Stop();
+				_registryKey?.Dispose();
+				_shouldStopThreadEvent.Dispose();
+				_registryChangeNotificationEvent.Dispose();
 			}
 		}
 

@@ -39,9 +39,16 @@ namespace Amazon.Fuel.Common.Logging.Events
 				var hasUserPermissions = osDriver.DirectoryHasAllUsersPermissions(launchFolder);
 				sb.AppendLine($"launchFolder has needed user permissions: {hasUserPermissions}");
 				sb.AppendLine("Contents of launchFolder: " + launchFolder);
-				Directory.GetFiles(launchFolder).Concat(Directory.GetDirectories(launchFolder))
-					.ToList()
-					.ForEach(path => { sb.AppendLine("  " + path); });
+				try
+				{
+					Directory.GetFiles(launchFolder).Concat(Directory.GetDirectories(launchFolder))
+						.ToList()
+						.ForEach(path => { sb.AppendLine("  " + path); });
+				}
+				catch (Exception ex)
+				{
+					sb.AppendLine($"Exception thrown when trying to list the launchFolder. [{ex}]");
+				}
 			}
 
 			try
