@@ -32,9 +32,9 @@ namespace Amazon.Fuel.Common.Logging.Events
 				sb.AppendLine($"game executable has needed user permissions: {hasUserPermissions}");
 			}
 
-			var isLaunchDir = Directory.Exists(launchFolder);
-			sb.AppendLine($"launchFolder exists: {isLaunchDir}");
-			if (isLaunchDir)
+			var launchFolderExists = Directory.Exists(launchFolder);
+			sb.AppendLine($"launchFolder exists: {launchFolderExists}");
+			if (launchFolderExists)
 			{
 				var hasUserPermissions = osDriver.DirectoryHasAllUsersPermissions(launchFolder);
 				sb.AppendLine($"launchFolder has needed user permissions: {hasUserPermissions}");
@@ -54,9 +54,9 @@ namespace Amazon.Fuel.Common.Logging.Events
 			try
 			{
 				var gameLibrary = Directory.GetParent(launchFolder);
-				var exists1 = gameLibrary?.Exists ?? false;
-				sb.AppendLine($"gameLibrary exists: {exists1}");
-				if (exists1)
+				var gameLibraryExists = gameLibrary?.Exists ?? false;
+				sb.AppendLine($"gameLibrary exists: {gameLibraryExists}");
+				if (gameLibraryExists)
 				{
 					sb.AppendLine("gameLibrary: " + gameLibrary.FullName);
 					var hasUserPermissions = osDriver.DirectoryHasAllUsersPermissions(gameLibrary.FullName);
