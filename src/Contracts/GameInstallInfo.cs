@@ -11,8 +11,7 @@ namespace Amazon.Fuel.Common.Contracts
 		{
 			get
 			{
-				var directoryParent = Directory.GetParent(InstallDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
-				return directoryParent.FullName;
+				return Directory.GetParent(InstallDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)).FullName;
 			}
 		}
 		public ProductId ProductId => new ProductId(Id);

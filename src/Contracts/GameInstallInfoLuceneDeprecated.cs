@@ -79,12 +79,11 @@ namespace Amazon.Fuel.Common.Contracts
         /// <returns></returns>
         public GameInstallInfo ToGameInstallInfo()
         {
-            var ginfo = new GameInstallInfo()
+            return new GameInstallInfo()
             {
                 Id = Id,
                 LastUpdatedAsDateTime = LastUpdated,
                 InstallDateAsDateTime = InstallDate,
-
                 Installed = Installed,
                 InstallVersion = InstallVersion,
                 InstallVersionName = InstallVersionName,
@@ -92,7 +91,6 @@ namespace Amazon.Fuel.Common.Contracts
                 ProductTitle = ProductTitle,
                 ProductAsin = null
             };
-            return ginfo;
         }
     }
 }

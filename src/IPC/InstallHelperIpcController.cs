@@ -171,8 +171,7 @@ namespace Amazon.Fuel.Common.IPC
 					// Kick off the process uptime tracker
 					session.UptimeStopwatch.Start();
 
-					var timeoutMs = WAIT_TIMEOUT_MS;
-					if (!session.IpcServer.Wait(timeoutMs))
+					if (!session.IpcServer.Wait(WAIT_TIMEOUT_MS))
 					{
 						_metrics.AddCounter(nameof(InstallHelperIpcController), "IpcInitTimeout");
 						session.IpcServer.Dispose();

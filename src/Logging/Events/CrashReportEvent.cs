@@ -64,10 +64,9 @@ namespace Amazon.Fuel.Common.Logging.Events
 				new LogEventProperty("MarketplaceID", new ScalarValue("Sonic")),
 				new LogEventProperty("CrashDuplicateCount", new ScalarValue("1"))
 			};
-			var eventsHashString = events.ToHashString();
 			return new CrashReportEvent(timestamp.ToLocalTime(), LogEventLevel.Fatal, null, template, properties)
 			{
-				EventsHash = eventsHashString
+				EventsHash = events.ToHashString()
 			};
 		}
 
